@@ -275,6 +275,7 @@ public class CombatLogic : MonoBehaviour {
 		}
 		if(GameObject.Find("Win")==null)
 		{
+			GameObject.Find("Score").GetComponent<Score>().winner = winner;
 			(GameObject.Find("GUI").transform.FindChild("Win")).gameObject.SetActive(true);
 			GameObject.Find("winTextAdaptable").GetComponent<TextMesh>().text = winner;
 		}
