@@ -16,6 +16,18 @@ public class CamTarget : MonoBehaviour {
 	}
 	
 	void Update() {
+		transform.Translate(new Vector3(speed, 0, 0));
+		if ((transform.position.x > maxX || transform.position.x < minX) && canSwitch) {
+			speed *= -1;
+			canSwitch = false;
+			switchTimer = 50;
+		}
+		if (canSwitch == false) {
+			switchTimer--;
+		}
+		if (switchTimer <= 0) {
+			canSwitch = true;
+		}
 	}
 	
 }
