@@ -20,4 +20,7 @@ public abstract class Stage
 	protected static GameObject Find(string name) => GameObject.Find(name);
 	protected static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 	protected static float X(string name) => GameObject.Find(name).transform.position.x;
+	protected static PlayerInput Robert => Get<PlayerInput>("Player");
+	protected static RobotInput Robot => Get<RobotInput>("Robot");
+	protected static string Bubble => Get<MeshRenderer>("SpeechBubble").enabled ? Get<TextMesh>("SpeechBubble").text : null;
 }

@@ -77,7 +77,7 @@ namespace UnityEngine
 			click = null;
 		}
 
-		public static void Run(MonoBehaviour owner, IEnumerator routine)
+		internal static void Run(MonoBehaviour owner, IEnumerator routine)
 		{
 			try
 			{
