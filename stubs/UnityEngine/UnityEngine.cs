@@ -103,8 +103,7 @@ namespace UnityEngine
 		public void LookAt(Vector3 worldPosition)
 		{
 			var d = worldPosition - position;
-			var length = (float)System.Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
-			forward = new Vector3(d.x / length, d.y / length, d.z / length);
+			forward = new Vector3(d.x / d.magnitude, d.y / d.magnitude, d.z / d.magnitude);
 		}
 	}
 
@@ -162,6 +161,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public float magnitude => (float)System.Math.Sqrt(x * x + y * y + z * z);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
@@ -172,9 +172,8 @@ namespace UnityEngine
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
 			var d = target - current;
-			var length = (float)System.Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
-			if (length <= maxDistanceDelta) return target;
-			var step = maxDistanceDelta / length;
+			if (d.magnitude <= maxDistanceDelta) return target;
+			var step = maxDistanceDelta / d.magnitude;
 			return new Vector3(current.x + d.x * step, current.y + d.y * step, current.z + d.z * step);
 		}
 	}

@@ -66,7 +66,7 @@ namespace UnityPlayer
 				if (text && g.renderer.enabled && text.text != "") s.Append($"{g.name}: \"{text.text.Replace("\n", " ")}\"\n");
 				if (sprite && sprite.enabled) s.Append($"{g.name} shows {sprite.sprite.name}\n");
 			}
-			if (Engine.gui.Count > 0) s.Append("GUI: " + string.Join("  ", Engine.gui.Distinct()) + "\n");
+			if (Engine.gui.Count > 0) s.Append("GUI: " + string.Join("  ", Engine.gui) + "\n");
 			var buttons = Engine.all.Where(g => g.activeInHierarchy && g.GetComponent<Button>()).Select(g => $"({g.name})");
 			if (buttons.Any()) s.Append("click: " + string.Join(" ", buttons) + "\n");
 			if (Engine.heard.Count > 0) s.Append("heard: " + string.Join(", ", Engine.heard) + "\n");
