@@ -46,7 +46,7 @@ public class Button : MonoBehaviour {
 	void StartGame()
 	{
 		audio.PlayOneShot(buttonsound);
-		int levelswitch = (int)Random.Range(0,3);
+		int levelswitch = Random.Range(0,3);
 		Debug.Log("levelswitch " + levelswitch);
 		switch(levelswitch)
 		{

@@ -283,7 +283,7 @@ public class CombatLogic : MonoBehaviour {
 	
 	void ChooseSmacktalk(string mode)
 	{
-		int talknum = (int)Random.Range(0,6);
+		int talknum = Random.Range(0,6);
 		
 		if(mode == "melee")
 		{		

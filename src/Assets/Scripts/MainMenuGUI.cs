@@ -22,7 +22,7 @@ public class MainMenuGUI : MonoBehaviour {
 		if (GUI.Button(new Rect(Screen.width/2-buttonWidth/2, 300, buttonWidth, 30), "New Game"))
 		{
 			audio.PlayOneShot(buttonsound);
-			int levelswitch = (int)Random.Range(0,3);
+			int levelswitch = Random.Range(0,3);
 			Debug.Log("levelswitch " + levelswitch);
 			switch(levelswitch)
 			{
