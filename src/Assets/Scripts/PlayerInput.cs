@@ -324,16 +324,16 @@ public class PlayerInput : MonoBehaviour {
 				speechBubble.GetComponent<TextMesh>().text = "Right, I shall\nconfuse my opponent: \n'"+speechString+"'!!";
 				break;
 			case 3:
-				speechBubble.GetComponent<TextMesh>().text = "'"+speechString+"'? \nSpeak sense, \n foolish person!";;
+				speechBubble.GetComponent<TextMesh>().text = "'"+speechString+"'? \nSpeak sense, \n foolish person!";
 				break;
 			case 4:
-				speechBubble.GetComponent<TextMesh>().text = "'"+speechString+"'? \nWhatever do \n you mean?";;
+				speechBubble.GetComponent<TextMesh>().text = "'"+speechString+"'? \nWhatever do \n you mean?";
 				break;
 			case 5:
-				speechBubble.GetComponent<TextMesh>().text = "I don't '" + speechString + "'.";;
+				speechBubble.GetComponent<TextMesh>().text = "I don't '" + speechString + "'.";
 				break;
 			case 6:
-				speechBubble.GetComponent<TextMesh>().text = "'" + speechString + "'? \nI'm afraid I \ndon't understand!";;
+				speechBubble.GetComponent<TextMesh>().text = "'" + speechString + "'? \nI'm afraid I \ndon't understand!";
 				break;
 			case 7:
 				speechBubble.GetComponent<TextMesh>().text = "What do you \n mean by '" + speechString + "'";
