@@ -250,10 +250,10 @@ public class CombatLogic : MonoBehaviour {
 	
 	void DisplayHealth()
 	{
-		Vector3 levelRobot = new Vector3(0.00176627f, 0.0016003f, (robotHealth/100f)*0.00176627f);
-		Vector3 levelPlayer = new Vector3(0.00176627f, 0.0016003f, (playerHealth/100f)*0.00176627f);
-		float posZRobotPlane = 2.734008f - (100f - robotHealth)*0.002f;
-		float posZPlayerPlane = 2.53354f - (100f - playerHealth)*0.002f;
+		Vector3 levelRobot = new Vector3(0.00176627f, 0.0016003f, (robotHealth/fullHealth)*0.00176627f);
+		Vector3 levelPlayer = new Vector3(0.00176627f, 0.0016003f, (playerHealth/fullHealth)*0.00176627f);
+		float posZRobotPlane = 2.734008f - (fullHealth - robotHealth)*0.002f;
+		float posZPlayerPlane = 2.53354f - (fullHealth - playerHealth)*0.002f;
 		
 		
 		healthPlaneRobot.transform.localScale = levelRobot;
