@@ -252,14 +252,14 @@ public class CombatLogic : MonoBehaviour {
 	{
 		Vector3 levelRobot = new Vector3(0.00176627f, 0.0016003f, (robotHealth/fullHealth)*0.00176627f);
 		Vector3 levelPlayer = new Vector3(0.00176627f, 0.0016003f, (playerHealth/fullHealth)*0.00176627f);
-		float posZRobotPlane = 2.734008f - (fullHealth - robotHealth)*0.002f;
-		float posZPlayerPlane = 2.53354f - (fullHealth - playerHealth)*0.002f;
+		float posYRobotPlane = 2.734008f - (fullHealth - robotHealth)*0.002f;
+		float posYPlayerPlane = 2.53354f - (fullHealth - playerHealth)*0.002f;
 		
 		
 		healthPlaneRobot.transform.localScale = levelRobot;
 		healthPlanePlayer.transform.localScale = levelPlayer;
-		healthPlaneRobot.transform.position = new Vector3(healthPlaneRobot.transform.position.x, posZRobotPlane, healthPlaneRobot.transform.position.z);
-		healthPlanePlayer.transform.position = new Vector3(healthPlanePlayer.transform.position.x, posZPlayerPlane, healthPlanePlayer.transform.position.z);
+		healthPlaneRobot.transform.position = new Vector3(healthPlaneRobot.transform.position.x, posYRobotPlane, healthPlaneRobot.transform.position.z);
+		healthPlanePlayer.transform.position = new Vector3(healthPlanePlayer.transform.position.x, posYPlayerPlane, healthPlanePlayer.transform.position.z);
 	}
 	
 	void EndGame(string winner)
